@@ -1,0 +1,7 @@
+namespace Data
+{
+    public class Resume
+    {
+        public string key;
+    }
+}
